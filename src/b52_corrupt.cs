@@ -285,8 +285,9 @@ public class b52_corrupt : MonoBehaviour {
 		}
 	 	
 		// The doors step 0.003 per frame, and the right-hand doors take the opposite sign to the
-		// left-hand ones. Only the front right door's x is tested as the stop for all four doors.
-		if(frontRightDoor.transform.localRotation.x < 0.67f)
+		// left-hand ones. Only the front left door's x, which rises, is tested as the stop for all
+		// four doors.
+		if(frontLeftDoor.transform.localRotation.x < 0.67f)
 		{
 			float localD1Rot=frontRightDoor.transform.localRotation.x - 0.003f;
 			Quaternion tempD1 = frontRightDoor.transform.localRotation;
@@ -339,7 +340,7 @@ public class b52_corrupt : MonoBehaviour {
 		
 		// On retract the doors step 0.1 per frame, much faster than they open, with the signs
 		// reversed from opening.
-		if(frontRightDoor.transform.localRotation.x > 0)
+		if(frontLeftDoor.transform.localRotation.x > 0)
 		{
 			float localD1Rot=frontRightDoor.transform.localRotation.x + 0.1f;
 			Quaternion tempD1 = frontRightDoor.transform.localRotation;

@@ -204,7 +204,7 @@ public class Host
         {
             var transform = Find(name).transform;
             Console.WriteLine("{0}: position {1} rotation {2} euler {3}", name, transform.position, transform.rotation, transform.eulerAngles);
-            foreach (var component in Find(name).GetComponents<Component>().Where(c => !(c is Transform)))
+            foreach (var component in transform.gameObject.GetComponents<Component>().Where(c => c != transform))
             {
                 const BindingFlags members = BindingFlags.Public | BindingFlags.Instance | BindingFlags.Static | BindingFlags.DeclaredOnly;
                 var type = component.GetType();

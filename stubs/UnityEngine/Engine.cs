@@ -62,7 +62,7 @@ namespace UnityEngine
 
         static IEnumerable<GameObject> Active()
         {
-            return GameObject.all.Where(o => o.active).ToList();
+            return GameObject.all.Where(o => o.active);
         }
 
         static List<MonoBehaviour> Behaviours()

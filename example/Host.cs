@@ -10,16 +10,31 @@ using UnityEngine;
 
 public class Host
 {
+    static readonly string[] scenes = { "B17FlightController", "b52", "b52_corrupt", "lancaster", "menu" };
     Dictionary<GameObject, Vector3> touches = new Dictionary<GameObject, Vector3>();
 
-    public static void Main(string[] args)
+    public static int Main(string[] args)
     {
+        if (args.Length == 0 || !scenes.Contains(args[0]))
+        {
+            Console.Error.WriteLine("usage: dotnet run --project example -- <scene> [Name=value ...]; scenes: " + string.Join(", ", scenes));
+            return 2;
+        }
         var host = new Host(args[0], args.Skip(1).ToArray());
         string line;
         while ((line = Console.ReadLine()) != null)
         {
-            host.Line(line);
+            try
+            {
+                host.Line(line);
+            }
+            catch (FormatException e)
+            {
+                // A line that can't be read runs no frame; the flight goes on with the next one.
+                Console.Error.WriteLine(e.Message);
+            }
         }
+        return 0;
     }
 
     /// <summary>Builds the scene, with the saved settings given as Name=value, as on a new device.</summary>
@@ -75,7 +90,7 @@ public class Host
             }
         }
 
-        var follow = (SmoothFollowClose)Make("Main Camera", typeof(SmoothFollowClose));
+        var follow = (SmoothFollowClose)Make("Camera", typeof(SmoothFollowClose));
         follow.target = aircraft.transform;
         follow.mainCamera = follow.transform;
         ((ShadowFollow)Make("Shadow", typeof(ShadowFollow))).shadowCaster = aircraft;
@@ -131,7 +146,7 @@ public class Host
     {
         var touched = new Dictionary<GameObject, Vector3>();
         var clicks = new List<GameObject>();
-        List<string> shown = null;
+        List<GameObject> shown = null;
         string listing = null;
         Input.held.Clear();
         for (int i = 0; i < words.Count; i++)
@@ -139,10 +154,12 @@ public class Host
             switch (words[i])
             {
                 case "touch":
+                    if (i + 3 >= words.Count) throw new FormatException("touch needs OBJECT X Y");
                     touched[Find(words[i + 1])] = new Vector3(float.Parse(words[i + 2], CultureInfo.InvariantCulture), float.Parse(words[i + 3], CultureInfo.InvariantCulture), 0);
                     i += 3;
                     break;
                 case "click":
+                    if (i + 1 >= words.Count) throw new FormatException("click needs OBJECT");
                     clicks.Add(Find(words[++i]));
                     break;
                 case "key":
@@ -150,16 +167,16 @@ public class Host
                     break;
                 case "show":
                     listing = words[i];
-                    shown = new List<string>();
+                    shown = new List<GameObject>();
                     break;
                 default:
                     if (listing == "key")
                     {
-                        Input.held.Add(Enum.Parse<KeyCode>(words[i]));
+                        Input.held.Add(Enum.TryParse(words[i], out KeyCode key) ? key : throw new FormatException("no such key: " + words[i]));
                     }
                     else if (listing == "show")
                     {
-                        shown.Add(words[i]);
+                        shown.Add(Find(words[i]));
                     }
                     else
                     {
@@ -194,16 +211,16 @@ public class Host
 
     static GameObject Find(string name)
     {
-        return GameObject.Find(name) ?? throw new ArgumentException("no such object: " + name);
+        return GameObject.Find(name) ?? throw new FormatException("no such object: " + name);
     }
 
-    static void Show(List<string> names)
+    static void Show(List<GameObject> shown)
     {
         Console.WriteLine("time {0} level {1} skybox {2}", Text(Time.time), Application.levelAsked, Text(RenderSettings.skybox));
-        foreach (var name in names)
+        foreach (var gameObject in shown)
         {
-            var transform = Find(name).transform;
-            Console.WriteLine("{0}: position {1} rotation {2} euler {3}", name, transform.position, transform.rotation, transform.eulerAngles);
+            var transform = gameObject.transform;
+            Console.WriteLine("{0}: position {1} rotation {2} euler {3}", gameObject.name, transform.position, transform.rotation, transform.eulerAngles);
             foreach (var component in transform.gameObject.GetComponents<Component>().Where(c => c != transform))
             {
                 const BindingFlags members = BindingFlags.Public | BindingFlags.Instance | BindingFlags.Static | BindingFlags.DeclaredOnly;
@@ -218,6 +235,7 @@ public class Host
     static string Text(object value)
     {
         if (value is Component component) return component.gameObject.name;
+        if (value is Material material) return string.Join(" ", material.name, material.color).Trim();
         if (value is UnityEngine.Object unityObject) return unityObject.name;
         if (value is float number) return number.ToString("0.####", CultureInfo.InvariantCulture);
         return value == null ? "none" : Convert.ToString(value, CultureInfo.InvariantCulture);

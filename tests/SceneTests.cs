@@ -66,7 +66,7 @@ public class SceneTests
         var host = new Host("b52");
         Scenes.Part("b52").position = new Vector3(0, 0, 10);
         host.Line("");
-        var camera = Scenes.Part("Main Camera");
+        var camera = Scenes.Part("Camera");
         Assert.Equal(new Vector3(0, 0, -20), camera.position);
         var forward = camera.rotation * Vector3.forward;
         Assert.Equal(new[] { 0f, 0f, 1f }, new[] { forward.x, forward.y, forward.z }, new FloatComparer());

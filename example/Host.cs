@@ -136,14 +136,6 @@ public class Host
             count = given;
             words.RemoveAt(0);
         }
-        for (int i = 0; i < count; i++)
-        {
-            Frame(words);
-        }
-    }
-
-    void Frame(List<string> words)
-    {
         var touched = new Dictionary<GameObject, Vector3>();
         var clicks = new List<GameObject>();
         List<GameObject> shown = null;
@@ -185,27 +177,31 @@ public class Host
                     break;
             }
         }
-        Engine.Frame(() =>
+        // The line is read once, before its first frame, and the same input is given to each frame.
+        for (int frame = 0; frame < count; frame++)
         {
-            foreach (var lifted in touches.Keys.Except(touched.Keys))
+            Engine.Frame(() =>
             {
-                lifted.SendMessage("OnMouseUp");
-            }
-            foreach (var touch in touched)
+                foreach (var lifted in touches.Keys.Except(touched.Keys))
+                {
+                    lifted.SendMessage("OnMouseUp");
+                }
+                foreach (var touch in touched)
+                {
+                    Input.mousePosition = touch.Value;
+                    touch.Key.SendMessage(touches.ContainsKey(touch.Key) ? "OnMouseDrag" : "OnMouseDown");
+                }
+                foreach (var clicked in clicks)
+                {
+                    clicked.SendMessage("OnMouseDown");
+                    clicked.SendMessage("OnMouseUp");
+                }
+            });
+            touches = touched;
+            if (shown != null)
             {
-                Input.mousePosition = touch.Value;
-                touch.Key.SendMessage(touches.ContainsKey(touch.Key) ? "OnMouseDrag" : "OnMouseDown");
+                Show(shown);
             }
-            foreach (var clicked in clicks)
-            {
-                clicked.SendMessage("OnMouseDown");
-                clicked.SendMessage("OnMouseUp");
-            }
-        });
-        touches = touched;
-        if (shown != null)
-        {
-            Show(shown);
         }
     }
 

@@ -264,7 +264,7 @@ public class B17FlightController : MonoBehaviour {
 			rigidbody.AddRelativeTorque (Vector3.left*velAir*1.3f*pitchSens*-controlLeftY);
 			rigidbody.AddRelativeForce (Vector3.up*velAir*1.3f*pitchSens*-controlLeftY);
 			rigidbody.AddRelativeTorque (Vector3.up*velAir*2.8f*yawSens*controlRightX);
-			tailwheel.steerAngle = (1.5f/velAir)*-controlRightX;
+			tailwheel.steerAngle = velAir > 0 ? (1.5f/velAir)*-controlRightX : 0;
 			
 			// A centred stick (Y = 0) gives a throttle target of 100, and the stick moves it up or
 			// down from there.
@@ -276,7 +276,7 @@ public class B17FlightController : MonoBehaviour {
 			rigidbody.AddRelativeTorque (Vector3.left*velAir*1.3f*pitchSens*-controlRightY);
 			rigidbody.AddRelativeForce (Vector3.up*velAir*1.3f*pitchSens*-controlRightY);
 			rigidbody.AddRelativeTorque (Vector3.up*velAir*2.8f*yawSens*controlLeftX);
-			tailwheel.steerAngle = (1.5f/velAir)*-controlLeftX;
+			tailwheel.steerAngle = velAir > 0 ? (1.5f/velAir)*-controlLeftX : 0;
 			
 			throttleLag = 100+controlLeftY;
 		}

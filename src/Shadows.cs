@@ -6,7 +6,7 @@ public class Shadows : UnityEngine.MonoBehaviour
   public virtual void Start()
   {
     // Runs once at start. Later changes to the light's shadow setting are kept.
-    if (!UnityEngine.SystemInfo.supportsShadows) {
+    if (UnityEngine.SystemInfo.supportsShadows) {
       ((UnityEngine.Component) this).light.shadows = UnityEngine.LightShadows.Soft;
     }
   }

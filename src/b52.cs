@@ -480,9 +480,9 @@ public class b52 : MonoBehaviour {
 		GetComponent<Rigidbody>().AddRelativeTorque(Vector3.up*velAir*5.0f * yawSens * controlRightX);
 		
 		// STEERING WHEEL
-		frontleftwheel.steerAngle = ((1.5f/velAir)*controlRightX);
+		frontleftwheel.steerAngle = velAir > 0 ? ((1.5f/velAir)*controlRightX) : 0;
 		// Steering shrinks as speed grows. At a speed of 3, full stick (1) gives 0.5 degrees.
-		frontrightwheel.steerAngle = ((1.5f/velAir)*controlRightX);
+		frontrightwheel.steerAngle = velAir > 0 ? ((1.5f/velAir)*controlRightX) : 0;
 		
 		// Centred stick targets a throttle of 100, and the stick adds to or subtracts from it.
 		throttleLag = (100 + controlRightY);
@@ -501,8 +501,8 @@ public class b52 : MonoBehaviour {
 		GetComponent<Rigidbody>().AddRelativeTorque(Vector3.up*velAir*5.0f * yawSens * controlLeftX);
 		
 		// STEERING WHEEL
-		frontleftwheel.steerAngle = ((1.5f/velAir)*controlLeftX);
-		frontrightwheel.steerAngle = ((1.5f/velAir)*controlLeftX);
+		frontleftwheel.steerAngle = velAir > 0 ? ((1.5f/velAir)*controlLeftX) : 0;
+		frontrightwheel.steerAngle = velAir > 0 ? ((1.5f/velAir)*controlLeftX) : 0;
 		
 		throttleLag = (100 + controlLeftY);
 		}

@@ -317,7 +317,7 @@ public class lancaster : MonoBehaviour
             base.rigidbody.AddRelativeTorque(Vector3.up * this.velAir * 2.8f * this.yawSens * this.controlRightX);
             // Tailwheel steering weakens as speed rises. At airspeed 10 with stick 10 it gives
             // -1.5 degrees.
-            this.tailwheel.steerAngle = 1.5f / this.velAir * -this.controlRightX;
+            this.tailwheel.steerAngle = this.velAir > 0 ? 1.5f / this.velAir * -this.controlRightX : 0f;
             // The throttle target is 100 with the stick centred, and stick Y shifts it directly. A
             // stick value of -100 gives a target of 0.
             this.throttleLag = 100f + this.controlRightY;
@@ -328,7 +328,7 @@ public class lancaster : MonoBehaviour
             base.rigidbody.AddRelativeTorque(Vector3.left * this.velAir * 1.3f * this.pitchSens * -this.controlRightY);
             base.rigidbody.AddRelativeForce(Vector3.up * this.velAir * 1.3f * this.pitchSens * -this.controlRightY);
             base.rigidbody.AddRelativeTorque(Vector3.up * this.velAir * 2.8f * this.yawSens * this.controlLeftX);
-            this.tailwheel.steerAngle = 1.5f / this.velAir * -this.controlLeftX;
+            this.tailwheel.steerAngle = this.velAir > 0 ? 1.5f / this.velAir * -this.controlLeftX : 0f;
             this.throttleLag = 100f + this.controlLeftY;
         }
         this.throttleDiff = this.throttleLag - this.throttle;

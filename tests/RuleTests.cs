@@ -26,6 +26,21 @@ public class RuleTests
     }
 
     [Theory]
+    [InlineData("B17FlightController", 1, "tailwheel")]
+    [InlineData("B17FlightController", 2, "tailwheel")]
+    [InlineData("b52", 1, "frontleftwheel", "frontrightwheel")]
+    [InlineData("b52", 2, "frontleftwheel", "frontrightwheel")]
+    [InlineData("lancaster", 1, "tailwheel")]
+    [InlineData("lancaster", 2, "tailwheel")]
+    public void WheelsStandStraightAtRest(string name, int mode, params string[] wheels)
+    {
+        Scenes.Flight(name, "ModeNumber=" + mode).Line("");
+        Assert.Equal(0f, (float)Scenes.Aircraft(name).velAir);
+        foreach (var wheel in wheels)
+            Assert.Equal(0f, GameObject.Find(wheel).GetComponent<WheelCollider>().steerAngle);
+    }
+
+    [Theory]
     [InlineData("B17FlightController")]
     [InlineData("b52")]
     [InlineData("lancaster")]

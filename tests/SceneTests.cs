@@ -43,10 +43,10 @@ public class SceneTests
     }
 
     [Fact]
-    public void SunShadowsAreSoftWithoutShadowSupport()
+    public void SunShadowsStayOffWithoutShadowSupport()
     {
         new Host("b52").Line("");
-        Assert.Equal(LightShadows.Soft, GameObject.Find("Sun").GetComponent<Light>().shadows);
+        Assert.Equal(LightShadows.None, GameObject.Find("Sun").GetComponent<Light>().shadows);
     }
 
     [Theory]

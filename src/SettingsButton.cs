@@ -34,8 +34,8 @@ public class SettingsButton : UnityEngine.MonoBehaviour
   
   public virtual void Start()
   {
-    ((UnityEngine.Component) this).guiTexture.texture = (UnityEngine.Texture) normalTex;
-    ((UnityEngine.Component) this).guiTexture.pixelInset = new UnityEngine.Rect((buttonWidth * (float)-1.6), -1f * (System.Single) (buttonHeight * (float)4), buttonWidth, buttonHeight);
+    guiTexture.texture = normalTex;
+    guiTexture.pixelInset = new UnityEngine.Rect(buttonWidth * -1.6f, -buttonHeight * 4, buttonWidth, buttonHeight);
   }
   
   public virtual void Update()
@@ -47,11 +47,11 @@ public class SettingsButton : UnityEngine.MonoBehaviour
     // The inset is rebuilt every frame so the button follows screen size changes. It sits 1.6
     // widths left and 4 heights down, e.g. a width of 213 gives x = -340.8.
     if (!mouseOver) {
-      ((UnityEngine.Component) this).guiTexture.texture = (UnityEngine.Texture) normalTex;
-      ((UnityEngine.Component) this).guiTexture.pixelInset = new UnityEngine.Rect((buttonWidth * (float)-1.6), -1f * (System.Single) (buttonHeight * (float)4), buttonWidth, buttonHeight);
+      guiTexture.texture = normalTex;
+      guiTexture.pixelInset = new UnityEngine.Rect(buttonWidth * -1.6f, -buttonHeight * 4, buttonWidth, buttonHeight);
     } else {
-      ((UnityEngine.Component) this).guiTexture.texture = (UnityEngine.Texture) hoverTex;
-      ((UnityEngine.Component) this).guiTexture.pixelInset = new UnityEngine.Rect((buttonWidth * (float)-1.6), -1f * (System.Single) (buttonHeight * (float)4), buttonWidth, buttonHeight);
+      guiTexture.texture = hoverTex;
+      guiTexture.pixelInset = new UnityEngine.Rect(buttonWidth * -1.6f, -buttonHeight * 4, buttonWidth, buttonHeight);
     }
   }
 

@@ -7,7 +7,7 @@ public class Shadows : UnityEngine.MonoBehaviour
   {
     // Runs once at start. Later changes to the light's shadow setting are kept.
     if (UnityEngine.SystemInfo.supportsShadows) {
-      ((UnityEngine.Component) this).light.shadows = UnityEngine.LightShadows.Soft;
+      light.shadows = UnityEngine.LightShadows.Soft;
     }
   }
   

@@ -10,12 +10,6 @@ public class Skybox : UnityEngine.MonoBehaviour
   
   public virtual void Start()
   {
-    UnityEngine.Vector3 euler;
-    UnityEngine.Quaternion rotation;
-    UnityEngine.Vector3 euler2;
-    UnityEngine.Quaternion rotation2;
-    UnityEngine.Vector3 euler3;
-    UnityEngine.Quaternion rotation3;
     // GetInt returns 0 for a missing key, so 0 is treated as the first choice, afternoon.
     lightNumber = UnityEngine.PlayerPrefs.GetInt("LightNumber");
     if (lightNumber == 0) {
@@ -25,31 +19,28 @@ public class Skybox : UnityEngine.MonoBehaviour
     // light as set in the scene.
     if (lightNumber == 1) {
       UnityEngine.RenderSettings.skybox = afternoonMat;
-      ((UnityEngine.Component) this).transform.position = new UnityEngine.Vector3((float) 61, (float) 10, (float) -824);
-      euler = new UnityEngine.Vector3((float)20.5, (float)216.2, (float)328.13);
-      rotation = ((UnityEngine.Component) this).transform.rotation;
+      transform.position = new UnityEngine.Vector3(61, 10, -824);
+      UnityEngine.Quaternion rotation = transform.rotation;
       // eulerAngles is set on a copy of the rotation, which is then written back.
-      rotation.eulerAngles = euler;
-      ((UnityEngine.Component) this).transform.rotation = rotation;
-      ((UnityEngine.Component) this).light.intensity = (float)0.8;
+      rotation.eulerAngles = new UnityEngine.Vector3(20.5f, 216.2f, 328.13f);
+      transform.rotation = rotation;
+      light.intensity = 0.8f;
     }
     if (lightNumber == 2) {
       UnityEngine.RenderSettings.skybox = overcastMat;
-      ((UnityEngine.Component) this).transform.position = new UnityEngine.Vector3((float) 61, (float) 10, (float) -824);
-      euler2 = new UnityEngine.Vector3((float)55.37, (float)289.0483, (float)287.0984);
-      rotation2 = ((UnityEngine.Component) this).transform.rotation;
-      rotation2.eulerAngles = euler2;
-      ((UnityEngine.Component) this).transform.rotation = rotation2;
-      ((UnityEngine.Component) this).light.intensity = (float)0.7;
+      transform.position = new UnityEngine.Vector3(61, 10, -824);
+      UnityEngine.Quaternion rotation = transform.rotation;
+      rotation.eulerAngles = new UnityEngine.Vector3(55.37f, 289.0483f, 287.0984f);
+      transform.rotation = rotation;
+      light.intensity = 0.7f;
     }
     if (lightNumber == 3) {
       UnityEngine.RenderSettings.skybox = stormyMat;
-      ((UnityEngine.Component) this).transform.position = new UnityEngine.Vector3((float) 61, (float) 10, (float) -824);
-      euler3 = new UnityEngine.Vector3((float)66.06, (float) 180, (float) 180);
-      rotation3 = ((UnityEngine.Component) this).transform.rotation;
-      rotation3.eulerAngles = euler3;
-      ((UnityEngine.Component) this).transform.rotation = rotation3;
-      ((UnityEngine.Component) this).light.intensity = (float)0.5;
+      transform.position = new UnityEngine.Vector3(61, 10, -824);
+      UnityEngine.Quaternion rotation = transform.rotation;
+      rotation.eulerAngles = new UnityEngine.Vector3(66.06f, 180, 180);
+      transform.rotation = rotation;
+      light.intensity = 0.5f;
     }
   }
   

@@ -20,13 +20,13 @@ public class SmoothFollowClose : UnityEngine.MonoBehaviour
   {
     // A destroyed or unassigned Unity object tests false, so the camera stays still while there is
     // no target.
-    if (!(bool) ((UnityEngine.Object) target)) {
+    if (!target) {
       return;
     }
     // The offsets are measured from mainCamera, which need not be this transform.
-    diffX = target.position.x - ((UnityEngine.Component) mainCamera).transform.position.x;
-    diffY = target.position.y - ((UnityEngine.Component) mainCamera).transform.position.y;
-    diffZ = target.position.z - ((UnityEngine.Component) mainCamera).transform.position.z;
+    diffX = target.position.x - mainCamera.position.x;
+    diffY = target.position.y - mainCamera.position.y;
+    diffZ = target.position.z - mainCamera.position.z;
     // This gives the bearing to the target in radians, from diffX and diffZ, and places the camera
     // 30 units back along it. E.g. diffX 0 and diffZ 10 give angleH 0, distZ 30 and distX 0.
     angleH = UnityEngine.Mathf.Atan2((float) diffX, (float) diffZ);
@@ -36,19 +36,12 @@ public class SmoothFollowClose : UnityEngine.MonoBehaviour
     // diffZ)).
     angleV = UnityEngine.Mathf.Atan2((float) diffY, (float) diffZ);
     distY = UnityEngine.Mathf.Sin((float) angleV) * 30;
-    double newX = target.position.x - distX;
-    UnityEngine.Vector3 position = ((UnityEngine.Component) this).transform.position;
-    position.x = (float) newX;
-    ((UnityEngine.Component) this).transform.position = position;
-    double newY = target.position.y - distY;
-    UnityEngine.Vector3 position2 = ((UnityEngine.Component) this).transform.position;
-    position2.y = (float) newY;
-    ((UnityEngine.Component) this).transform.position = position2;
-    double newZ = target.position.z - distZ;
-    UnityEngine.Vector3 position3 = ((UnityEngine.Component) this).transform.position;
-    position3.z = (float) newZ;
-    ((UnityEngine.Component) this).transform.position = position3;
-    ((UnityEngine.Component) this).transform.LookAt(target);
+    UnityEngine.Vector3 position = transform.position;
+    position.x = (float) (target.position.x - distX);
+    position.y = (float) (target.position.y - distY);
+    position.z = (float) (target.position.z - distZ);
+    transform.position = position;
+    transform.LookAt(target);
   }
   
   public virtual void Main()

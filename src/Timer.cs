@@ -10,7 +10,7 @@ public class Timer : UnityEngine.MonoBehaviour
   
   public virtual void Start()
   {
-    period = (float)0.2;
+    period = 0.2f;
   }
   
   public virtual void Update()

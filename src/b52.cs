@@ -152,27 +152,27 @@ public class b52 : MonoBehaviour {
 			float moveRighta = 0.2f * controlLeftX;
 			// Surfaces deflect 0.2 degrees per stick unit. Ailerons move opposite each other, and
 			// both elevators move together.
-			aileronR.transform.localEulerAngles = aileronR.transform.localEulerAngles = 
+			aileronR.transform.localEulerAngles = 
 				new Vector3(moveRighta, aileronR.transform.localEulerAngles.y, aileronR.transform.localEulerAngles.z);
 			
 			float moveLefta = 0.2f * -controlLeftX;
-			aileronL.transform.localEulerAngles = aileronL.transform.localEulerAngles = 
+			aileronL.transform.localEulerAngles = 
 				new Vector3(moveLefta, aileronL.transform.localEulerAngles.y, aileronL.transform.localEulerAngles.z);
 		
 			// elevator
 			float moveRighte = 0.2f * -controlLeftY;
-			elevatorR.transform.localEulerAngles = elevatorR.transform.localEulerAngles = 
+			elevatorR.transform.localEulerAngles = 
 				new Vector3(moveRighte, elevatorR.transform.localEulerAngles.y, elevatorR.transform.localEulerAngles.z);
 		
 			float moveLefte = 0.2f * -controlLeftY;
-			elevatorL.transform.localEulerAngles = elevatorL.transform.localEulerAngles = 
+			elevatorL.transform.localEulerAngles = 
 				new Vector3(moveLefte, elevatorL.transform.localEulerAngles.y, elevatorL.transform.localEulerAngles.z);
 		
 			// rudder			
 			float moveRight = 0.0025f * -controlRightX;
 			// The stick value goes straight into the quaternion's y component. At 0.0025 per unit
 			// the result stays a small yaw even though it is not normalised.
-			rudder.transform.localRotation = rudder.transform.localRotation = 
+			rudder.transform.localRotation = 
 				new Quaternion(rudder.transform.localRotation.x, moveRight, rudder.transform.localRotation.z, rudder.transform.localRotation.w);
 
 			// wheels
@@ -181,11 +181,11 @@ public class b52 : MonoBehaviour {
 				// Nose wheels turn visually only on the ground. The two sign flips cancel, so
 				// wheels and rudder turn opposite ways for the same stick.
 				float wheelright = -0.0015f * -controlRightX;
-				frontwheelGroup1.transform.localRotation = frontwheelGroup1.transform.localRotation = 
+				frontwheelGroup1.transform.localRotation = 
 					new Quaternion(frontwheelGroup1.transform.localRotation.x, wheelright, frontwheelGroup1.transform.localRotation.z, frontwheelGroup1.transform.localRotation.w);
 	
 				float wheelleft = -0.0015f * -controlRightX;
-				frontwheelGroup2.transform.localRotation = frontwheelGroup2.transform.localRotation = 
+				frontwheelGroup2.transform.localRotation = 
 					new Quaternion(frontwheelGroup2.transform.localRotation.x, wheelleft, frontwheelGroup2.transform.localRotation.z, frontwheelGroup2.transform.localRotation.w);
 			}
 		}
@@ -195,36 +195,36 @@ public class b52 : MonoBehaviour {
 		{
 			// ailerons
 			float moveRighta = 0.2f * controlRightX;
-			aileronR.transform.localEulerAngles = aileronR.transform.localEulerAngles = 
+			aileronR.transform.localEulerAngles = 
 				new Vector3(moveRighta, aileronR.transform.localEulerAngles.y, aileronR.transform.localEulerAngles.z);
 			
 			float moveLefta = 0.2f * -controlRightX;
-			aileronL.transform.localEulerAngles = aileronL.transform.localEulerAngles = 
+			aileronL.transform.localEulerAngles = 
 				new Vector3(moveLefta, aileronL.transform.localEulerAngles.y, aileronL.transform.localEulerAngles.z);
 		
 			// elevator
 			float moveRighte = 0.2f * -controlRightY;
-			elevatorR.transform.localEulerAngles = elevatorR.transform.localEulerAngles = 
+			elevatorR.transform.localEulerAngles = 
 				new Vector3(moveRighte, elevatorR.transform.localEulerAngles.y, elevatorR.transform.localEulerAngles.z);
 		
 			float moveLefte = 0.2f * -controlRightY;
-			elevatorL.transform.localEulerAngles = elevatorL.transform.localEulerAngles = 
+			elevatorL.transform.localEulerAngles = 
 				new Vector3(moveLefte, elevatorL.transform.localEulerAngles.y, elevatorL.transform.localEulerAngles.z);
 		
 			// rudder			
 			float moveRight = 0.0025f * -controlLeftX;
-			rudder.transform.localRotation = rudder.transform.localRotation = 
+			rudder.transform.localRotation = 
 				new Quaternion(rudder.transform.localRotation.x, moveRight, rudder.transform.localRotation.z, rudder.transform.localRotation.w);
 	
 			// wheels
 			if(flying == false)
 			{
 				float wheelright = -0.0015f * -controlLeftX;
-				frontwheelGroup1.transform.localRotation = frontwheelGroup1.transform.localRotation = 
+				frontwheelGroup1.transform.localRotation = 
 					new Quaternion(frontwheelGroup1.transform.localRotation.x, wheelright, frontwheelGroup1.transform.localRotation.z, frontwheelGroup1.transform.localRotation.w);
 	
 				float wheelleft = -0.0015f * -controlLeftX;
-				frontwheelGroup2.transform.localRotation = frontwheelGroup2.transform.localRotation = 
+				frontwheelGroup2.transform.localRotation = 
 					new Quaternion(frontwheelGroup2.transform.localRotation.x, wheelleft, frontwheelGroup2.transform.localRotation.z, frontwheelGroup2.transform.localRotation.w);
 			}
 		}
@@ -235,22 +235,22 @@ public class b52 : MonoBehaviour {
 		{
 			// Flaps are set to -20 or 0 degrees in one frame rather than animated.
 			float moveLeftf = -20;               
-			flapL.transform.localEulerAngles = flapL.transform.localEulerAngles = 
+			flapL.transform.localEulerAngles = 
 			new Vector3(moveLeftf, flapL.transform.localEulerAngles.y, flapL.transform.localEulerAngles.z);
 						
 			float moveRightf = -20;               
-			flapR.transform.localEulerAngles = flapR.transform.localEulerAngles = 
+			flapR.transform.localEulerAngles = 
 			new Vector3(moveRightf, flapR.transform.localEulerAngles.y, flapR.transform.localEulerAngles.z);
 		}
 		
 		if(flapDown == false && paused == false)
 		{
 			int moveLeftf = 0;
-			flapL.transform.localEulerAngles = flapL.transform.localEulerAngles = 
+			flapL.transform.localEulerAngles = 
 			new Vector3(moveLeftf, flapL.transform.localEulerAngles.y, flapL.transform.localEulerAngles.z);
 			
 			int moveRightf = 0;
-			flapR.transform.localEulerAngles = flapR.transform.localEulerAngles = 
+			flapR.transform.localEulerAngles = 
 			new Vector3(moveRightf, flapR.transform.localEulerAngles.y, flapR.transform.localEulerAngles.z);
 
 		}
@@ -267,48 +267,48 @@ public class b52 : MonoBehaviour {
 			{
 			
 			float moveRighte = frontwheelGroup1.transform.localRotation.x + 0.01f;
-			frontwheelGroup1.transform.localRotation = frontwheelGroup1.transform.localRotation = 
+			frontwheelGroup1.transform.localRotation = 
 				new Quaternion(moveRighte, frontwheelGroup1.transform.localRotation.y, frontwheelGroup1.transform.localRotation.z, frontwheelGroup1.transform.localRotation.w);
 			
 			float moveRight = frontwheelGroup1.transform.localPosition.x - 0.01f;
-			frontwheelGroup1.transform.localPosition = frontwheelGroup1.transform.localPosition = 
+			frontwheelGroup1.transform.localPosition = 
 				new Vector3(moveRight, frontwheelGroup1.transform.localPosition.y, frontwheelGroup1.transform.localPosition.z);
 			
 			
 			
 			float moveRightee = frontwheelGroup2.transform.localRotation.x - 0.01f;
-			frontwheelGroup2.transform.localRotation = frontwheelGroup2.transform.localRotation = 
+			frontwheelGroup2.transform.localRotation = 
 				new Quaternion(moveRightee, frontwheelGroup2.transform.localRotation.y, frontwheelGroup2.transform.localRotation.z, frontwheelGroup2.transform.localRotation.w);
 			
 			float moveRightre = frontwheelGroup2.transform.localPosition.x + 0.01f;
-			frontwheelGroup2.transform.localPosition = frontwheelGroup2.transform.localPosition = 
+			frontwheelGroup2.transform.localPosition = 
 				new Vector3(moveRightre, frontwheelGroup2.transform.localPosition.y, frontwheelGroup2.transform.localPosition.z);
 	
 	
 			float moveLeft = backwheelGroup1.transform.localRotation.x + 0.01f;
-			backwheelGroup1.transform.localRotation = backwheelGroup1.transform.localRotation = 
+			backwheelGroup1.transform.localRotation = 
 				new Quaternion(moveLeft, backwheelGroup1.transform.localRotation.y, backwheelGroup1.transform.localRotation.z, backwheelGroup1.transform.localRotation.w);
 			
 			float moveLeftee = backwheelGroup1.transform.localPosition.x - 0.01f;
-			backwheelGroup1.transform.localPosition = backwheelGroup1.transform.localPosition = 
+			backwheelGroup1.transform.localPosition = 
 				new Vector3(moveLeftee, backwheelGroup1.transform.localPosition.y, backwheelGroup1.transform.localPosition.z);
 			
 			
 			
 			float moveLeftre = backwheelGroup2.transform.localRotation.x - 0.01f;
-			backwheelGroup2.transform.localRotation = backwheelGroup2.transform.localRotation = 
+			backwheelGroup2.transform.localRotation = 
 				new Quaternion(moveLeftre, backwheelGroup2.transform.localRotation.y, backwheelGroup2.transform.localRotation.z, backwheelGroup2.transform.localRotation.w);
 
 			float moveLeftree = backwheelGroup2.transform.localPosition.x + 0.01f;
-			backwheelGroup2.transform.localPosition = backwheelGroup2.transform.localPosition = 
+			backwheelGroup2.transform.localPosition = 
 				new Vector3(moveLeftree, backwheelGroup2.transform.localPosition.y, backwheelGroup2.transform.localPosition.z);
 			
 			float wingLeft = lwingwheelGroup.transform.localRotation.z - 0.013f;
-			lwingwheelGroup.transform.localRotation = lwingwheelGroup.transform.localRotation = 
+			lwingwheelGroup.transform.localRotation = 
 				new Quaternion(lwingwheelGroup.transform.localRotation.x, lwingwheelGroup.transform.localRotation.y, wingLeft, lwingwheelGroup.transform.localRotation.w);
 
 			float wingRight = rwingwheelGroup.transform.localRotation.z + 0.013f;
-			rwingwheelGroup.transform.localRotation = rwingwheelGroup.transform.localRotation = 
+			rwingwheelGroup.transform.localRotation = 
 				new Quaternion(rwingwheelGroup.transform.localRotation.x, rwingwheelGroup.transform.localRotation.y, wingRight, rwingwheelGroup.transform.localRotation.w);
 
 			// The wheel colliders are moved 0.024 each frame in step with the visible groups.
@@ -328,22 +328,22 @@ public class b52 : MonoBehaviour {
 			if(frontLeftDoor.transform.localRotation.x < 0.72f)
 			{
 			float moveDoorFR = frontRightDoor.transform.localRotation.x - 0.003f;
-			frontRightDoor.transform.localRotation = frontRightDoor.transform.localRotation = 
+			frontRightDoor.transform.localRotation = 
 				new Quaternion(moveDoorFR, frontRightDoor.transform.localRotation.y, frontRightDoor.transform.localRotation.z, frontRightDoor.transform.localRotation.w);
 			
 			
 			float moveDoorFL = frontLeftDoor.transform.localRotation.x + 0.003f;
-			frontLeftDoor.transform.localRotation = frontLeftDoor.transform.localRotation = 
+			frontLeftDoor.transform.localRotation = 
 				new Quaternion(moveDoorFL, frontLeftDoor.transform.localRotation.y, frontLeftDoor.transform.localRotation.z, frontLeftDoor.transform.localRotation.w);
 			
 			
 			float moveDoorBL = backLeftDoor.transform.localRotation.x + 0.003f;
-			backLeftDoor.transform.localRotation = backLeftDoor.transform.localRotation = 
+			backLeftDoor.transform.localRotation = 
 				new Quaternion(moveDoorBL, backLeftDoor.transform.localRotation.y, backLeftDoor.transform.localRotation.z, backLeftDoor.transform.localRotation.w);
 			
 			
 			float moveDoorBR = backRightDoor.transform.localRotation.x - 0.003f;
-			backRightDoor.transform.localRotation = backRightDoor.transform.localRotation = 
+			backRightDoor.transform.localRotation = 
 				new Quaternion(moveDoorBR, backRightDoor.transform.localRotation.y, backRightDoor.transform.localRotation.z, backRightDoor.transform.localRotation.w);
 
 			}
@@ -363,40 +363,40 @@ public class b52 : MonoBehaviour {
 			{
 			
 			float moveRighte = frontwheelGroup1.transform.localRotation.x - 0.01f;
-			frontwheelGroup1.transform.localRotation = frontwheelGroup1.transform.localRotation = 
+			frontwheelGroup1.transform.localRotation = 
 				new Quaternion(moveRighte, frontwheelGroup1.transform.localRotation.y, frontwheelGroup1.transform.localRotation.z, frontwheelGroup1.transform.localRotation.w);
 			
 			float moveRight = frontwheelGroup1.transform.localPosition.x + 0.01f;
-			frontwheelGroup1.transform.localPosition = frontwheelGroup1.transform.localPosition = 
+			frontwheelGroup1.transform.localPosition = 
 				new Vector3(moveRight, frontwheelGroup1.transform.localPosition.y, frontwheelGroup1.transform.localPosition.z);
 			
 			
 			
 			float moveRightee = frontwheelGroup2.transform.localRotation.x + 0.01f;
-			frontwheelGroup2.transform.localRotation = frontwheelGroup2.transform.localRotation = 
+			frontwheelGroup2.transform.localRotation = 
 				new Quaternion(moveRightee, frontwheelGroup2.transform.localRotation.y, frontwheelGroup2.transform.localRotation.z, frontwheelGroup2.transform.localRotation.w);
 			
 			float moveRightre = frontwheelGroup2.transform.localPosition.x - 0.01f;
-			frontwheelGroup2.transform.localPosition = frontwheelGroup2.transform.localPosition = 
+			frontwheelGroup2.transform.localPosition = 
 				new Vector3(moveRightre, frontwheelGroup2.transform.localPosition.y, frontwheelGroup2.transform.localPosition.z);
 	
 	
 			float moveLeft = backwheelGroup1.transform.localRotation.x - 0.01f;
-			backwheelGroup1.transform.localRotation = backwheelGroup1.transform.localRotation = 
+			backwheelGroup1.transform.localRotation = 
 				new Quaternion(moveLeft, backwheelGroup1.transform.localRotation.y, backwheelGroup1.transform.localRotation.z, backwheelGroup1.transform.localRotation.w);
 			
 			float moveLeftee = backwheelGroup1.transform.localPosition.x + 0.01f;
-			backwheelGroup1.transform.localPosition = backwheelGroup1.transform.localPosition = 
+			backwheelGroup1.transform.localPosition = 
 				new Vector3(moveLeftee, backwheelGroup1.transform.localPosition.y, backwheelGroup1.transform.localPosition.z);
 			
 			
 			
 			float moveLeftre = backwheelGroup2.transform.localRotation.x + 0.01f;
-			backwheelGroup2.transform.localRotation = backwheelGroup2.transform.localRotation = 
+			backwheelGroup2.transform.localRotation = 
 				new Quaternion(moveLeftre, backwheelGroup2.transform.localRotation.y, backwheelGroup2.transform.localRotation.z, backwheelGroup2.transform.localRotation.w);
 
 			float moveLeftree = backwheelGroup2.transform.localPosition.x - 0.01f;
-			backwheelGroup2.transform.localPosition = backwheelGroup2.transform.localPosition = 
+			backwheelGroup2.transform.localPosition = 
 				new Vector3(moveLeftree, backwheelGroup2.transform.localPosition.y, backwheelGroup2.transform.localPosition.z);
 			
 			backrightwheel.transform.Translate( Vector3.up * -0.024f);
@@ -404,11 +404,11 @@ public class b52 : MonoBehaviour {
 		
 		
 			float wingLeft = lwingwheelGroup.transform.localRotation.z + 0.013f;
-			lwingwheelGroup.transform.localRotation = lwingwheelGroup.transform.localRotation = 
+			lwingwheelGroup.transform.localRotation = 
 				new Quaternion(lwingwheelGroup.transform.localRotation.x, lwingwheelGroup.transform.localRotation.y, wingLeft, lwingwheelGroup.transform.localRotation.w);
 
 			float wingRight = rwingwheelGroup.transform.localRotation.z - 0.013f;
-			rwingwheelGroup.transform.localRotation = rwingwheelGroup.transform.localRotation = 
+			rwingwheelGroup.transform.localRotation = 
 				new Quaternion(rwingwheelGroup.transform.localRotation.x, rwingwheelGroup.transform.localRotation.y, wingRight, rwingwheelGroup.transform.localRotation.w);
 			
 			frontrightwheel.transform.Translate( Vector3.up * -0.024f);
@@ -423,22 +423,22 @@ public class b52 : MonoBehaviour {
 			if(frontLeftDoor.transform.localRotation.x > 0)
 			{
 			float moveDoorFR = frontRightDoor.transform.localRotation.x + 0.1f;
-			frontRightDoor.transform.localRotation = frontRightDoor.transform.localRotation = 
+			frontRightDoor.transform.localRotation = 
 				new Quaternion(moveDoorFR, frontRightDoor.transform.localRotation.y, frontRightDoor.transform.localRotation.z, frontRightDoor.transform.localRotation.w);
 			
 			
 			float moveDoorFL = frontLeftDoor.transform.localRotation.x - 0.1f;
-			frontLeftDoor.transform.localRotation = frontLeftDoor.transform.localRotation = 
+			frontLeftDoor.transform.localRotation = 
 				new Quaternion(moveDoorFL, frontLeftDoor.transform.localRotation.y, frontLeftDoor.transform.localRotation.z, frontLeftDoor.transform.localRotation.w);
 			
 			
 			float moveDoorBL = backLeftDoor.transform.localRotation.x - 0.1f;
-			backLeftDoor.transform.localRotation = backLeftDoor.transform.localRotation = 
+			backLeftDoor.transform.localRotation = 
 				new Quaternion(moveDoorBL, backLeftDoor.transform.localRotation.y, backLeftDoor.transform.localRotation.z, backLeftDoor.transform.localRotation.w);
 			
 			
 			float moveDoorBR = backRightDoor.transform.localRotation.x + 0.1f;
-			backRightDoor.transform.localRotation = backRightDoor.transform.localRotation = 
+			backRightDoor.transform.localRotation = 
 				new Quaternion(moveDoorBR, backRightDoor.transform.localRotation.y, backRightDoor.transform.localRotation.z, backRightDoor.transform.localRotation.w);
 			}
 			
@@ -542,8 +542,8 @@ public class b52 : MonoBehaviour {
 
 
 		// ANGULAR TORQUE
-		if(GetComponent<Rigidbody>().velocity.y >= -40 == false && throttle >= 10 == false)
-		if((Mathf.Abs(GetComponent<Transform>().eulerAngles.x - 270) >= 110) == false)
+		if(GetComponent<Rigidbody>().velocity.y < -40 && throttle < 10)
+		if(Mathf.Abs(GetComponent<Transform>().eulerAngles.x - 270) < 110)
 		if(rightsideUp == true)
 		{
 		// These run only when sinking faster than 40 with throttle under 10 and the nose x angle
@@ -568,7 +568,7 @@ public class b52 : MonoBehaviour {
 		
 		// GLIDE ANGLE
 		// IF THROTTLE IS NEAR ZERO, LOWER THE DRAG TO MAKE THINGS FEEL A BIT MORE "EASY"
-		if(throttle >= 10 == false)
+		if(throttle < 10)
 		{		
 		if(flying == true)
 		{		 
@@ -578,7 +578,7 @@ public class b52 : MonoBehaviour {
 			 glideforce = glideforce + ((0 - pitch)*0.5f);
 			 glideforce = glideforce + -10;
 			 // The floor keeps glide from ever pulling the aircraft backward.
-			 if(glideforce >= 0 == false) glideforce = 0;
+			 if(glideforce < 0) glideforce = 0;
 			 GetComponent<Rigidbody>().AddRelativeForce(Vector3.forward*Mathf.Abs(GetComponent<Rigidbody>().velocity.magnitude)*glideforce);
 		}
 		}

@@ -169,11 +169,11 @@ public class b52 : MonoBehaviour {
 				new Vector3(moveLefte, elevatorL.transform.localEulerAngles.y, elevatorL.transform.localEulerAngles.z);
 		
 			// rudder			
-			float moveRight = 0.0025f * -controlRightX;
+			float moveRudder = 0.0025f * -controlRightX;
 			// The stick value goes straight into the quaternion's y component. At 0.0025 per unit
 			// the result stays a small yaw even though it is not normalised.
 			rudder.transform.localRotation = 
-				new Quaternion(rudder.transform.localRotation.x, moveRight, rudder.transform.localRotation.z, rudder.transform.localRotation.w);
+				new Quaternion(rudder.transform.localRotation.x, moveRudder, rudder.transform.localRotation.z, rudder.transform.localRotation.w);
 
 			// wheels
 			if(flying == false)
@@ -212,9 +212,9 @@ public class b52 : MonoBehaviour {
 				new Vector3(moveLefte, elevatorL.transform.localEulerAngles.y, elevatorL.transform.localEulerAngles.z);
 		
 			// rudder			
-			float moveRight = 0.0025f * -controlLeftX;
+			float moveRudder = 0.0025f * -controlLeftX;
 			rudder.transform.localRotation = 
-				new Quaternion(rudder.transform.localRotation.x, moveRight, rudder.transform.localRotation.z, rudder.transform.localRotation.w);
+				new Quaternion(rudder.transform.localRotation.x, moveRudder, rudder.transform.localRotation.z, rudder.transform.localRotation.w);
 	
 			// wheels
 			if(flying == false)
@@ -266,42 +266,42 @@ public class b52 : MonoBehaviour {
  			if(frontwheelGroup1.transform.localRotation.x < 0.55f)
 			{
 			
-			float moveRighte = frontwheelGroup1.transform.localRotation.x + 0.01f;
+			float frontRotation1 = frontwheelGroup1.transform.localRotation.x + 0.01f;
 			frontwheelGroup1.transform.localRotation = 
-				new Quaternion(moveRighte, frontwheelGroup1.transform.localRotation.y, frontwheelGroup1.transform.localRotation.z, frontwheelGroup1.transform.localRotation.w);
+				new Quaternion(frontRotation1, frontwheelGroup1.transform.localRotation.y, frontwheelGroup1.transform.localRotation.z, frontwheelGroup1.transform.localRotation.w);
 			
-			float moveRight = frontwheelGroup1.transform.localPosition.x - 0.01f;
+			float frontPosition1 = frontwheelGroup1.transform.localPosition.x - 0.01f;
 			frontwheelGroup1.transform.localPosition = 
-				new Vector3(moveRight, frontwheelGroup1.transform.localPosition.y, frontwheelGroup1.transform.localPosition.z);
+				new Vector3(frontPosition1, frontwheelGroup1.transform.localPosition.y, frontwheelGroup1.transform.localPosition.z);
 			
 			
 			
-			float moveRightee = frontwheelGroup2.transform.localRotation.x - 0.01f;
+			float frontRotation2 = frontwheelGroup2.transform.localRotation.x - 0.01f;
 			frontwheelGroup2.transform.localRotation = 
-				new Quaternion(moveRightee, frontwheelGroup2.transform.localRotation.y, frontwheelGroup2.transform.localRotation.z, frontwheelGroup2.transform.localRotation.w);
+				new Quaternion(frontRotation2, frontwheelGroup2.transform.localRotation.y, frontwheelGroup2.transform.localRotation.z, frontwheelGroup2.transform.localRotation.w);
 			
-			float moveRightre = frontwheelGroup2.transform.localPosition.x + 0.01f;
+			float frontPosition2 = frontwheelGroup2.transform.localPosition.x + 0.01f;
 			frontwheelGroup2.transform.localPosition = 
-				new Vector3(moveRightre, frontwheelGroup2.transform.localPosition.y, frontwheelGroup2.transform.localPosition.z);
+				new Vector3(frontPosition2, frontwheelGroup2.transform.localPosition.y, frontwheelGroup2.transform.localPosition.z);
 	
 	
-			float moveLeft = backwheelGroup1.transform.localRotation.x + 0.01f;
+			float backRotation1 = backwheelGroup1.transform.localRotation.x + 0.01f;
 			backwheelGroup1.transform.localRotation = 
-				new Quaternion(moveLeft, backwheelGroup1.transform.localRotation.y, backwheelGroup1.transform.localRotation.z, backwheelGroup1.transform.localRotation.w);
+				new Quaternion(backRotation1, backwheelGroup1.transform.localRotation.y, backwheelGroup1.transform.localRotation.z, backwheelGroup1.transform.localRotation.w);
 			
-			float moveLeftee = backwheelGroup1.transform.localPosition.x - 0.01f;
+			float backPosition1 = backwheelGroup1.transform.localPosition.x - 0.01f;
 			backwheelGroup1.transform.localPosition = 
-				new Vector3(moveLeftee, backwheelGroup1.transform.localPosition.y, backwheelGroup1.transform.localPosition.z);
+				new Vector3(backPosition1, backwheelGroup1.transform.localPosition.y, backwheelGroup1.transform.localPosition.z);
 			
 			
 			
-			float moveLeftre = backwheelGroup2.transform.localRotation.x - 0.01f;
+			float backRotation2 = backwheelGroup2.transform.localRotation.x - 0.01f;
 			backwheelGroup2.transform.localRotation = 
-				new Quaternion(moveLeftre, backwheelGroup2.transform.localRotation.y, backwheelGroup2.transform.localRotation.z, backwheelGroup2.transform.localRotation.w);
+				new Quaternion(backRotation2, backwheelGroup2.transform.localRotation.y, backwheelGroup2.transform.localRotation.z, backwheelGroup2.transform.localRotation.w);
 
-			float moveLeftree = backwheelGroup2.transform.localPosition.x + 0.01f;
+			float backPosition2 = backwheelGroup2.transform.localPosition.x + 0.01f;
 			backwheelGroup2.transform.localPosition = 
-				new Vector3(moveLeftree, backwheelGroup2.transform.localPosition.y, backwheelGroup2.transform.localPosition.z);
+				new Vector3(backPosition2, backwheelGroup2.transform.localPosition.y, backwheelGroup2.transform.localPosition.z);
 			
 			float wingLeft = lwingwheelGroup.transform.localRotation.z - 0.013f;
 			lwingwheelGroup.transform.localRotation = 
@@ -362,42 +362,42 @@ public class b52 : MonoBehaviour {
  			if(frontwheelGroup1.transform.localRotation.x > 0)
 			{
 			
-			float moveRighte = frontwheelGroup1.transform.localRotation.x - 0.01f;
+			float frontRotation1 = frontwheelGroup1.transform.localRotation.x - 0.01f;
 			frontwheelGroup1.transform.localRotation = 
-				new Quaternion(moveRighte, frontwheelGroup1.transform.localRotation.y, frontwheelGroup1.transform.localRotation.z, frontwheelGroup1.transform.localRotation.w);
+				new Quaternion(frontRotation1, frontwheelGroup1.transform.localRotation.y, frontwheelGroup1.transform.localRotation.z, frontwheelGroup1.transform.localRotation.w);
 			
-			float moveRight = frontwheelGroup1.transform.localPosition.x + 0.01f;
+			float frontPosition1 = frontwheelGroup1.transform.localPosition.x + 0.01f;
 			frontwheelGroup1.transform.localPosition = 
-				new Vector3(moveRight, frontwheelGroup1.transform.localPosition.y, frontwheelGroup1.transform.localPosition.z);
+				new Vector3(frontPosition1, frontwheelGroup1.transform.localPosition.y, frontwheelGroup1.transform.localPosition.z);
 			
 			
 			
-			float moveRightee = frontwheelGroup2.transform.localRotation.x + 0.01f;
+			float frontRotation2 = frontwheelGroup2.transform.localRotation.x + 0.01f;
 			frontwheelGroup2.transform.localRotation = 
-				new Quaternion(moveRightee, frontwheelGroup2.transform.localRotation.y, frontwheelGroup2.transform.localRotation.z, frontwheelGroup2.transform.localRotation.w);
+				new Quaternion(frontRotation2, frontwheelGroup2.transform.localRotation.y, frontwheelGroup2.transform.localRotation.z, frontwheelGroup2.transform.localRotation.w);
 			
-			float moveRightre = frontwheelGroup2.transform.localPosition.x - 0.01f;
+			float frontPosition2 = frontwheelGroup2.transform.localPosition.x - 0.01f;
 			frontwheelGroup2.transform.localPosition = 
-				new Vector3(moveRightre, frontwheelGroup2.transform.localPosition.y, frontwheelGroup2.transform.localPosition.z);
+				new Vector3(frontPosition2, frontwheelGroup2.transform.localPosition.y, frontwheelGroup2.transform.localPosition.z);
 	
 	
-			float moveLeft = backwheelGroup1.transform.localRotation.x - 0.01f;
+			float backRotation1 = backwheelGroup1.transform.localRotation.x - 0.01f;
 			backwheelGroup1.transform.localRotation = 
-				new Quaternion(moveLeft, backwheelGroup1.transform.localRotation.y, backwheelGroup1.transform.localRotation.z, backwheelGroup1.transform.localRotation.w);
+				new Quaternion(backRotation1, backwheelGroup1.transform.localRotation.y, backwheelGroup1.transform.localRotation.z, backwheelGroup1.transform.localRotation.w);
 			
-			float moveLeftee = backwheelGroup1.transform.localPosition.x + 0.01f;
+			float backPosition1 = backwheelGroup1.transform.localPosition.x + 0.01f;
 			backwheelGroup1.transform.localPosition = 
-				new Vector3(moveLeftee, backwheelGroup1.transform.localPosition.y, backwheelGroup1.transform.localPosition.z);
+				new Vector3(backPosition1, backwheelGroup1.transform.localPosition.y, backwheelGroup1.transform.localPosition.z);
 			
 			
 			
-			float moveLeftre = backwheelGroup2.transform.localRotation.x + 0.01f;
+			float backRotation2 = backwheelGroup2.transform.localRotation.x + 0.01f;
 			backwheelGroup2.transform.localRotation = 
-				new Quaternion(moveLeftre, backwheelGroup2.transform.localRotation.y, backwheelGroup2.transform.localRotation.z, backwheelGroup2.transform.localRotation.w);
+				new Quaternion(backRotation2, backwheelGroup2.transform.localRotation.y, backwheelGroup2.transform.localRotation.z, backwheelGroup2.transform.localRotation.w);
 
-			float moveLeftree = backwheelGroup2.transform.localPosition.x - 0.01f;
+			float backPosition2 = backwheelGroup2.transform.localPosition.x - 0.01f;
 			backwheelGroup2.transform.localPosition = 
-				new Vector3(moveLeftree, backwheelGroup2.transform.localPosition.y, backwheelGroup2.transform.localPosition.z);
+				new Vector3(backPosition2, backwheelGroup2.transform.localPosition.y, backwheelGroup2.transform.localPosition.z);
 			
 			backrightwheel.transform.Translate( Vector3.up * -0.024f);
 			backleftwheel.transform.Translate( Vector3.up * -0.024f);

@@ -165,71 +165,59 @@ public class b52_corrupt : MonoBehaviour {
 	if(modeNumber==1){	
 		// Euler x is overwritten rather than added to, so a surface follows the stick directly and
 		// centres when the stick returns to 0. For example, a stick value of 50 gives 10 degrees.
-		float var1=0.2f*controlLeftX;
 		Vector3 tempArot=aileronR.transform.localEulerAngles;
-		tempArot.x=var1;
+		tempArot.x=0.2f*controlLeftX;
 		aileronR.transform.localEulerAngles=tempArot;
 	
 		// The left aileron takes the opposite sign to the right one, so the ailerons deflect
 		// differentially to roll.
-		float var2=0.2f*-controlLeftX;
 		Vector3 tempArot2=aileronL.transform.localEulerAngles;
-		tempArot2.x=var2;
+		tempArot2.x=0.2f*-controlLeftX;
 		aileronL.transform.localEulerAngles=tempArot2;
 	
-		float var3=0.2f*-controlLeftY;
 		Vector3 tempErot=elevatorR.transform.localEulerAngles;
-		tempErot.x=var3;
+		tempErot.x=0.2f*-controlLeftY;
 		elevatorR.transform.localEulerAngles=tempErot;
 	
-		float var4=0.2f*-controlLeftY;
 		Vector3 tempErot2=elevatorL.transform.localEulerAngles;
-		tempErot2.x=var4;
+		tempErot2.x=0.2f*-controlLeftY;
 		elevatorL.transform.localEulerAngles=tempErot2;
 		
 		// The raw quaternion y component is written with no normalisation, so only small values
 		// act like an angle. 0.0025 times a stick value of 100 gives y=0.25.
-		float var5=0.0025f*-controlRightX;
 		Quaternion tempRot=rudder.transform.localRotation;
-		tempRot.y=var5;
+		tempRot.y=0.0025f*-controlRightX;
 		rudder.transform.localRotation=tempRot;
 			
 		// The nose wheel group follows the rudder, so yaw also steers on the ground.
-		float var6=0.0025f*-controlRightX;
 		Quaternion tempRot2=frontwheelGroup.transform.localRotation;
-		tempRot2.y=var6;
+		tempRot2.y=0.0025f*-controlRightX;
 		frontwheelGroup.transform.localRotation=tempRot2;
 	}
 	
 	if(modeNumber==2){	
-		float var1=0.2f*controlRightX;
 		Vector3 tempArot=aileronR.transform.localEulerAngles;
-		tempArot.x=var1;
+		tempArot.x=0.2f*controlRightX;
 		aileronR.transform.localEulerAngles=tempArot;
 	
-		float var2=0.2f*-controlRightX;
 		Vector3 tempArot2=aileronL.transform.localEulerAngles;
-		tempArot2.x=var2;
+		tempArot2.x=0.2f*-controlRightX;
 		aileronL.transform.localEulerAngles=tempArot2;
 	
-		float var3=0.2f*-controlRightY;
 		Vector3 tempErot=elevatorR.transform.localEulerAngles;
-		tempErot.x=var3;
+		tempErot.x=0.2f*-controlRightY;
 		elevatorR.transform.localEulerAngles=tempErot;
 	
-		float var4=0.2f*-controlRightY;
 		Vector3 tempErot2=elevatorL.transform.localEulerAngles;
-		tempErot2.x=var4;
+		tempErot2.x=0.2f*-controlRightY;
 		elevatorL.transform.localEulerAngles=tempErot2;
 		
-		float var5=0.0025f*-controlLeftX;
 		Quaternion tempRot=rudder.transform.localRotation;
-		tempRot.y=var5;
+		tempRot.y=0.0025f*-controlLeftX;
 		rudder.transform.localRotation=tempRot;
 			
-		float var6=0.0025f*-controlLeftX;
 		Quaternion tempRot2=frontwheelGroup.transform.localRotation;
-		tempRot2.y=var6;
+		tempRot2.y=0.0025f*-controlLeftX;
 		frontwheelGroup.transform.localRotation=tempRot2;
 	}
 	

@@ -54,8 +54,4 @@ public class SettingsButton : UnityEngine.MonoBehaviour
       guiTexture.pixelInset = new UnityEngine.Rect(buttonWidth * -1.6f, -buttonHeight * 4, buttonWidth, buttonHeight);
     }
   }
-
-  public virtual void Main()
-  {
-  }
 }

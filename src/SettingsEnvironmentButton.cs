@@ -11,8 +11,4 @@ public class SettingsEnvironmentButton : UnityEngine.MonoBehaviour
     // Scene index 7 in the build settings.
     UnityEngine.Application.LoadLevel(7);
   }
-
-  public virtual void Main()
-  {
-  }
 }

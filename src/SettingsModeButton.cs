@@ -11,8 +11,4 @@ public class SettingsModeButton : UnityEngine.MonoBehaviour
     // Scene index 9 in the build settings.
     UnityEngine.Application.LoadLevel(9);
   }
-
-  public virtual void Main()
-  {
-  }
 }

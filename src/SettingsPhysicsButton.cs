@@ -11,8 +11,4 @@ public class SettingsPhysicsButton : UnityEngine.MonoBehaviour
     // Scene index 8 in the build settings.
     UnityEngine.Application.LoadLevel(8);
   }
-
-  public virtual void Main()
-  {
-  }
 }

@@ -11,8 +11,4 @@ public class SettingsSensitivityButton : UnityEngine.MonoBehaviour
     // Scene index 6 in the build settings.
     UnityEngine.Application.LoadLevel(6);
   }
-
-  public virtual void Main()
-  {
-  }
 }

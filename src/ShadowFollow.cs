@@ -15,8 +15,4 @@ public class ShadowFollow : UnityEngine.MonoBehaviour
     position.z = shadowCaster.transform.position.z;
     transform.position = position;
   }
-  
-  public virtual void Main()
-  {
-  }
 }

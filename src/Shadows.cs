@@ -10,8 +10,4 @@ public class Shadows : UnityEngine.MonoBehaviour
       light.shadows = UnityEngine.LightShadows.Soft;
     }
   }
-  
-  public virtual void Main()
-  {
-  }
 }

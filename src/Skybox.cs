@@ -43,8 +43,4 @@ public class Skybox : UnityEngine.MonoBehaviour
       light.intensity = 0.5f;
     }
   }
-  
-  public virtual void Main()
-  {
-  }
 }

@@ -43,8 +43,4 @@ public class SmoothFollowClose : UnityEngine.MonoBehaviour
     transform.position = position;
     transform.LookAt(target);
   }
-  
-  public virtual void Main()
-  {
-  }
 }

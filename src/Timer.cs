@@ -26,8 +26,4 @@ public class Timer : UnityEngine.MonoBehaviour
       Timer.iterate = false;
     }
   }
-  
-  public virtual void Main()
-  {
-  }
 }

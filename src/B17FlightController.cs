@@ -433,9 +433,9 @@ public class B17FlightController : MonoBehaviour {
 		// Drag grows with speed: 0.01 at rest, 1.41 at speed 100.
 		rigidbody.drag = 0.01f+velAir*0.014f;
 		
-		// The double negation leaves a constant downward world force of 200000, working against
+		// A constant downward world force of 200000 works against
 		// the speed-scaled relative lift on the next line.
-		rigidbody.AddForce(Vector3.down*-(-200000));
+		rigidbody.AddForce(Vector3.down*200000);
 		rigidbody.AddRelativeForce(new Vector3(0,velAir*200,0));
 		
 		// Thrust is held off for the first 2 seconds after Start and below throttle 2.

@@ -171,10 +171,10 @@ public class B17FlightController : MonoBehaviour {
 		
 		if(modeNumber == 1){
 			// Surface angle is 20% of stick value, so a stick of 50 gives 10 degrees.
-			var aileronLangleR = (20f*controlLeftX)/100f;
-			SetLocalEulerX(aileronR.transform, aileronLangleR);
-			var aileronLangleL = (20f*-controlLeftX )/100f;
-			SetLocalEulerX(aileronL.transform, aileronLangleL);
+			var aileronRangle = (20f*controlLeftX)/100f;
+			SetLocalEulerX(aileronR.transform, aileronRangle);
+			var aileronLangle = (20f*-controlLeftX )/100f;
+			SetLocalEulerX(aileronL.transform, aileronLangle);
 			var elevatorAngle = (20f*-controlLeftY )/100f;
 			SetLocalEulerX(elevators.transform, elevatorAngle);
 			
@@ -188,10 +188,10 @@ public class B17FlightController : MonoBehaviour {
 		}
 		
 		if(modeNumber == 2){
-			var aileronLangleR2 = (20f*controlRightX)/100f;
-			SetLocalEulerX(aileronR.transform, aileronLangleR2);
-			var aileronLangleL2 = (20f*-controlRightX )/100f;
-			SetLocalEulerX(aileronL.transform, aileronLangleL2);
+			var aileronRangle2 = (20f*controlRightX)/100f;
+			SetLocalEulerX(aileronR.transform, aileronRangle2);
+			var aileronLangle2 = (20f*-controlRightX )/100f;
+			SetLocalEulerX(aileronL.transform, aileronLangle2);
 			var elevatorAngle2 = (20f*-controlRightY )/100f;
 			SetLocalEulerX(elevators.transform, elevatorAngle2);
 			
